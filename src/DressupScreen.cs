@@ -111,6 +111,7 @@ public class DressupScreen : MonoBehaviour
 	/// </summary>
 	public void OnClickHome()
 	{
+		mainmenuscreen.ShowMySelf();
 		// The close and failure handlers are attached only when an ad is shown; with no loaded ad
 		// the screen hides at once.
 		if (interstitial.IsLoaded()) {

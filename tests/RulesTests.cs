@@ -86,8 +86,7 @@ public class RulesTests : GameTest
 	[Fact]
 	public void MuteIsSavedAndSilencesEverySound()
 	{
-		SoundController sound = SoundController.SharedController();
-		if (!sound) sound = NewSoundController();
+		SoundController sound = NewSoundController();
 		SoundController.toggleSound(false);
 		SoundController.PlayTapFX();
 		Assert.DoesNotContain("sound", Printed());
