@@ -14,6 +14,7 @@ public static class Program
 	{
 		Register();
 		Application.LoadLevel(args.Length > 0 ? int.Parse(args[0]) : 0);
+		Engine.Frame();
 		string line;
 		while (!Engine.HasQuit && (line = Console.ReadLine()) != null) Command(line);
 	}
@@ -25,18 +26,20 @@ public static class Program
 	{
 		Engine.Scenes[0] = SplashScene;
 		Engine.Scenes[1] = MenuScene;
+		Engine.Scenes[3] = DishWashingScene;
 		Engine.Prefabs["DressUpScreen"] = DressUpScreenPrefab;
 	}
 
 	/// <summary>
-	/// Plays one command: a button's name taps it and runs a frame, "wait N" runs N seconds, "look"
-	/// prints the screen.
+	/// Plays one command: a button's name taps it and runs a frame, "wait N" runs N seconds, "scrub N"
+	/// drags across the dirt for N seconds, "look" prints the screen.
 	/// </summary>
 	public static void Command(string line)
 	{
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0) return;
 		if (words[0] == "wait") Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+		else if (words[0] == "scrub") Scrub(float.Parse(words[1], CultureInfo.InvariantCulture));
 		else if (words[0] == "look") Look(GameObject.FindGameObjectWithTag("Canvas").transform, "");
 		else Tap(words[0]);
 	}
@@ -54,6 +57,24 @@ public static class Program
 		if (toggle) toggle.isOn = !toggle.isOn;
 		button.onClick.Invoke();
 		Engine.Frame();
+	}
+
+	/// <summary>
+	/// Drags across the dirt: BeginDrag, OnDrag every frame, EndDrag.
+	/// </summary>
+	static void Scrub(float seconds)
+	{
+		Dirt dirt = GameObject.Find("Dirt").GetComponent<Dirt>();
+		Image face = GameObject.Find("Face").GetComponent<Image>();
+		dirt.BeginDrag();
+		Console.WriteLine("scrubbing, face " + face.sprite?.name);
+		for (int i = (int)Math.Round(seconds / Time.deltaTime); i > 0; i--)
+		{
+			dirt.OnDrag();
+			Engine.Frame();
+		}
+		dirt.EndDrag();
+		Console.WriteLine("released, face " + face.sprite?.name);
 	}
 
 	/// <summary>
@@ -90,6 +111,18 @@ public static class Program
 		GameObject go = Add(parent, name, x, y);
 		go.AddComponent<Image>().sprite = new Sprite(name, size, size);
 		return go;
+	}
+
+	static Sprite[] Sprites(string name, int count, float size)
+	{
+		Sprite[] sprites = new Sprite[count];
+		for (int i = 0; i < count; i++) sprites[i] = new Sprite(name + (i + 1), size, size);
+		return sprites;
+	}
+
+	static Text AddText(Transform parent, string name, float x, float y)
+	{
+		return Add(parent, name, x, y).AddComponent<Text>();
 	}
 
 	static GameObject AddButton(Transform parent, string name, float x, float y, params UnityAction[] onClick)
@@ -181,5 +214,56 @@ public static class Program
 		go.AddComponent<TweenRotation>().to = new Vector3(0, 0, 360);
 		go.AddComponent<TweenPosition>().to = new Vector3(x, y, 0);
 		return go;
+	}
+
+	static void DishWashingScene()
+	{
+		AddSoundController();
+		Transform canvas = AddCanvas();
+		DishWashingController controller = Add(canvas, "DishWashingController").AddComponent<DishWashingController>();
+		GameObject dish = Add(canvas, "Dish", 0, -700);
+		dish.AddComponent<Image>();
+		DishWashingItem item = controller.dishWashingItem = dish.AddComponent<DishWashingItem>();
+		item.tweenPositionIn = dish.AddComponent<TweenPosition>();
+		item.tweenPositionOut = dish.AddComponent<TweenPosition>();
+		item.tweenPositionOut.onFinished = item.OnAnimateOutScreen;
+		item.plateSprites = Sprites("Plate", 5, 700);
+		item.cupSprites = Sprites("Cup", 3, 500);
+		GameObject dirt = Add(dish.transform, "Dirt");
+		dirt.AddComponent<Image>();
+		item.dirt = dirt.AddComponent<Dirt>();
+		item.dirt.plateDirts = Sprites("PlateDirt", 3, 500);
+		item.dirt.cupDirts = Sprites("CupDirt", 3, 350);
+		Add(dirt.transform, "Particles").AddComponent<ParticleSystem>();
+		GameObject faceObject = Add(dirt.transform, "Face");
+		faceObject.AddComponent<Image>();
+		Face face = item.dirt.face = faceObject.AddComponent<Face>();
+		face.weepingFace = new Sprite("WeepingFace", 200, 200);
+		face.happyFace = new Sprite("HappyFace", 200, 200);
+		face.smilingFace = new Sprite("SmilingFace", 200, 200);
+		face.laughingFace = new Sprite("LaughingFace", 200, 200);
+		Text scoreLabel = AddText(canvas, "Score", -350, 850);
+		Score score = controller.score = scoreLabel.gameObject.AddComponent<Score>();
+		score.bestScoreLabel = AddText(scoreLabel.transform, "BestScore", 0, -80);
+		Timer timer = Add(canvas, "Timer", 350, 850).AddComponent<Timer>();
+		timer.minuteLabel = AddText(timer.transform, "Seconds", -40, 0);
+		timer.secondsLabel = AddText(timer.transform, "Hundredths", 40, 0);
+		GameObject play = null;
+		play = AddButton(canvas, "PlayButton", 0, 0, timer.startTimer, controller.OnClickPlay, () => play.SetActive(false));
+		GameOverScreen gameOver = Add(canvas, "GameOver").AddComponent<GameOverScreen>();
+		string[] panels = { "ScorePanel", "BestScorePanel", "ButtonsPanel" };
+		gameOver.tweenAnimations = new TweenPosition[panels.Length];
+		for (int i = 0; i < panels.Length; i++)
+		{
+			TweenPosition tween = gameOver.tweenAnimations[i] = Add(gameOver.transform, panels[i], 0, -2000).AddComponent<TweenPosition>();
+			tween.from = new Vector3(0, -2000, 0);
+			tween.to = new Vector3(0, 300 - 250 * i, 0);
+		}
+		gameOver.scoreLabel = AddText(gameOver.tweenAnimations[0].transform, "ScoreLabel", 0, 0);
+		gameOver.bestScoreLabel = AddText(gameOver.tweenAnimations[1].transform, "BestScoreLabel", 0, 0);
+		Transform buttons = gameOver.tweenAnimations[2].transform;
+		gameOver.playAgainButton = AddButton(buttons, "PlayAgainButton", -200, 0, timer.startTimer, controller.OnClickPlay);
+		gameOver.paintingButton = AddButton(buttons, "PaintingButton", 200, 0, controller.OnClickPainting);
+		gameOver.paintingButton.SetActive(false);
 	}
 }

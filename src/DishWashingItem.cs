@@ -89,10 +89,8 @@ public class DishWashingItem : MonoBehaviour
 		tweenPositionOut.to = toPosition;
 		
 		
-		// The exit starts from the entry target, and its y is scaled by the screen ratio a second
-		// time.
+		// The exit starts from the entry target as it is.
 		Vector2 fromPosition = ((Vector2)tweenPositionIn.to);
-		fromPosition.y = fromPosition.y * Constants.getAdjustedScreenRatio();
 		tweenPositionOut.from = fromPosition;		
 	
 		tweenPositionOut.ResetAndPlayForward();

@@ -34,7 +34,7 @@ public class GameOverScreen : MonoBehaviour
 		// Panels come in 0.5 seconds apart from a start of 0.5; the play-again blink begins one
 		// second after the last one.
 		float delay = 0.5f;
-		float delayMore = 0.25f;
+		float delayMore = 0.5f;
 		foreach (TweenPosition ut in tweenAnimations)
 		{
 			ut.delay = delay;
