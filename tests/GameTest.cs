@@ -9,7 +9,7 @@ using Xunit;
 /// <summary>
 /// Each test starts in an empty scene, with no sound controller kept, a fresh data folder and the printed lines caught.
 /// </summary>
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
 	protected readonly StringWriter output = new StringWriter();
 
@@ -22,6 +22,8 @@ public abstract class GameTest
 		Engine.Frame();
 		Console.SetOut(output);
 	}
+
+	public void Dispose() => Directory.Delete(Application.persistentDataPath, true);
 
 	protected string Printed() => output.ToString();
 
