@@ -30,7 +30,7 @@ namespace UnityEngine
 		class Call { public MonoBehaviour owner; public string method; public double at, repeat; }
 		class Routine { public MonoBehaviour owner; public IEnumerator steps; public double at; public bool endOfFrame; }
 
-		static bool Due(double at) => at <= Now + 1e-4;
+		internal static bool Due(double at) => at <= Now + 1e-4;
 
 		/// <summary>
 		/// Runs one frame: Start, Update, due invokes, coroutines, end-of-frame coroutines, due destroys.

@@ -42,7 +42,7 @@ public abstract class UITweener : MonoBehaviour
 
 	void Update()
 	{
-		if (direction == 0 || startTime > Engine.Now + 1e-4) return;
+		if (direction == 0 || !Engine.Due(startTime)) return;
 		factor += direction * Time.deltaTime / duration;
 		bool ended = factor >= 1 || factor <= 0;
 		if (ended && style == Style.PingPong)
