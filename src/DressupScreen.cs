@@ -170,6 +170,7 @@ public class DressupScreen : MonoBehaviour
 	    texture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
 	    texture.Apply();
 	    byte[] data = texture.EncodeToPNG(); 
+	    Destroy(texture);
 	    // The file name carries the time down to the second, so two shares within the same second
 	    // write to the same file.
 	    string destination = System.IO.Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
@@ -192,7 +193,7 @@ public class DressupScreen : MonoBehaviour
 	       		 intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
 	      		 intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), shareMessage);
 	      		 intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), shareSubject);
-	       		 intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+	       		 intentObject.Call<AndroidJavaObject>("setType", "image/png");
 	       		 
 	       		 AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 	       		 AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");

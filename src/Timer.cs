@@ -11,6 +11,7 @@ public class Timer : MonoBehaviour
 	public bool isRunning = true;
 	float timeRemaining;
 	const string TIME_SCHEDULER_NAME = "timeScheduler";
+	const float TIME_SCHEDULER_INTERVAL = 0.033333333f;
 	
 	
 	void OnEnable () 
@@ -40,7 +41,7 @@ public class Timer : MonoBehaviour
 		timeRemaining = Constants.DISHWASHING_GAME_TIME;
 		isRunning = true;
 		// The scheduler begins one second after start and runs about 30 times a second.
-		InvokeRepeating(TIME_SCHEDULER_NAME, 1, 0.033333333f);
+		InvokeRepeating(TIME_SCHEDULER_NAME, 1, TIME_SCHEDULER_INTERVAL);
 	}
 	
 	public void resumeTimer()
@@ -71,9 +72,9 @@ public class Timer : MonoBehaviour
 	{
 		if(isRunning)
 		{
-			// Time runs at 0.9 of real speed, so the 40-second round lasts about 44 real seconds
-			// when nothing pauses it.
-			timeRemaining -= Time.deltaTime * 0.9f;
+			// Each run takes off 0.9 of its own interval, so at any frame rate the 40-second round
+			// lasts about 44 real seconds when nothing pauses it.
+			timeRemaining -= TIME_SCHEDULER_INTERVAL * 0.9f;
 			
 			if(timeRemaining < 0 )
 			{

@@ -10,7 +10,7 @@ using System.Reflection;
 namespace UnityEngine
 {
 	/// <summary>
-	/// Drives the stand-in: runs simulated frames of 1/30 s, and holds the scene and prefab builders
+	/// Drives the stand-in: runs simulated frames of FrameTime, and holds the scene and prefab builders
 	/// that the start registers.
 	/// </summary>
 	public static class Engine
@@ -18,6 +18,10 @@ namespace UnityEngine
 		public static readonly Dictionary<int, Action> Scenes = new Dictionary<int, Action>();
 		public static readonly Dictionary<string, Func<GameObject>> Prefabs = new Dictionary<string, Func<GameObject>>();
 		public static bool HasQuit;
+		/// <summary>
+		/// The length of a simulated frame: 1/30 s unless a test sets another.
+		/// </summary>
+		public static float FrameTime = 1f / 30;
 		internal static double Now;
 		internal static int building;
 		internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -33,7 +37,8 @@ namespace UnityEngine
 		internal static bool Due(double at) => at <= Now + 1e-4;
 
 		/// <summary>
-		/// Runs one frame: Start, Update, due invokes, coroutines, end-of-frame coroutines, due destroys.
+		/// Runs one frame: Start, Update, due invokes (a repeating one as often as it fell due), coroutines,
+		/// end-of-frame coroutines, due destroys.
 		/// </summary>
 		public static void Frame()
 		{
@@ -45,7 +50,7 @@ namespace UnityEngine
 			foreach (Call c in calls.ToArray())
 			{
 				if (!c.owner) calls.Remove(c);
-				else if (Due(c.at))
+				else while (calls.Contains(c) && Due(c.at))
 				{
 					if (c.repeat < 0) calls.Remove(c); else c.at += c.repeat;
 					c.owner.Send(c.method);
@@ -293,7 +298,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float deltaTime => 1f / 30;
+		public static float deltaTime => Engine.FrameTime;
 	}
 
 	public static class Random

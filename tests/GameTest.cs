@@ -16,6 +16,7 @@ public abstract class GameTest : IDisposable
 	protected GameTest()
 	{
 		Program.Register();
+		Engine.FrameTime = 1f / 30;
 		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
 		Application.LoadLevel(-1);
 		if (SoundController.SharedController()) UnityEngine.Object.Destroy(SoundController.SharedController().gameObject);

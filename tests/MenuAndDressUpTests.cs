@@ -98,7 +98,7 @@ public class MenuAndDressUpTests : GameTest
 		Assert.Equal("\x89PNG", new string(png.Take(4).Select(b => (char)b).ToArray()));
 		Assert.Equal((1080, 1920), (BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(16)), BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(20))));
 		Assert.Contains("startActivity setAction(ACTION_SEND) putExtra(EXTRA_STREAM, parse(file://" + file + ")) putExtra(EXTRA_TEXT, ", Printed());
-		Assert.Contains("setType(image/jpeg)", Printed());
+		Assert.Contains("setType(image/png)", Printed());
 	}
 
 	[Fact]

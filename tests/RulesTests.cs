@@ -36,9 +36,13 @@ public class RulesTests : GameTest
 		Assert.Equal(640, rect.y, 2);
 	}
 
-	[Fact]
-	public void TimerCountsDownInLabelsAndStandsStillWhilePaused()
+	[Theory]
+	[InlineData(30)]
+	[InlineData(60)]
+	[InlineData(20)]
+	public void TimerCountsDownInLabelsAndStandsStillWhilePaused(int framesPerSecond)
 	{
+		Engine.FrameTime = 1f / framesPerSecond;
 		Timer timer = NewTimer();
 		timer.startTimer();
 		Engine.Run(1);
