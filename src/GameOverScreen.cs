@@ -50,11 +50,11 @@ public class GameOverScreen : MonoBehaviour
 	
 	public void BlinkPlayAgain()
 	{
-		TweenAlpha tweenSizeLoop = TweenAlpha.Begin (playAgainButton, 1.2f, 1.0f);
-        tweenSizeLoop.from = (0.1f);
-        tweenSizeLoop.method = UITweener.Method.EaseOut;
+		TweenAlpha tweenAlphaLoop = TweenAlpha.Begin (playAgainButton, 1.2f, 1.0f);
+        tweenAlphaLoop.from = (0.1f);
+        tweenAlphaLoop.method = UITweener.Method.EaseOut;
         // PingPong makes the alpha swing between 0.1 and 1 without stopping.
-        tweenSizeLoop.style = UITweener.Style.PingPong;
+        tweenAlphaLoop.style = UITweener.Style.PingPong;
 	}
 	
 	public void HideMyself()

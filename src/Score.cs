@@ -49,8 +49,8 @@ public class Score : MonoBehaviour {
 	{
 		// The saved value is written only when the new score beats it, so a lower round never
 		// lowers the best.
-		int bestScore = getSavedBestScore();
-		if(bestScore < score)
+		int savedBestScore = getSavedBestScore();
+		if(savedBestScore < score)
 		{
 			PlayerPrefs.SetInt(PREFS_BEST_SCORE, score);
 		}
