@@ -59,8 +59,6 @@ public class Dirt : MonoBehaviour {
 	
 	Sprite getRandomDirtSprite()
 	{
-		Sprite sprite = null;
-		
 		Sprite[] dirts = plateDirts;
 		
 		if(itemType == Constants.DishWashingItemType.CUP)
@@ -69,9 +67,7 @@ public class Dirt : MonoBehaviour {
 		}
 		
 		int random = Random.Range(0, dirts.Length);
-		sprite = dirts[random];
-		
-		return sprite;
+		return dirts[random];
 	}
 	
 	public void OnDrag()

@@ -62,13 +62,13 @@ public class DishWashingItem : MonoBehaviour
 	{
 		yield return new WaitForSeconds(delayBetweenAnimationSwitch);
 		
-		Vector2 toPosition = ((Vector2)tweenPositionIn.to);
+		Vector2 toPosition = tweenPositionIn.to;
 		// The resting height is 790 scaled by the screen ratio, and the start is always 700 below
 		// centre.
 		toPosition.y = 790 * Constants.getAdjustedScreenRatio();
 		tweenPositionIn.to = toPosition;
 		
-		Vector2 fromPosition = ((Vector2)tweenPositionIn.from);
+		Vector2 fromPosition = tweenPositionIn.from;
 		fromPosition.y = -700;
 		tweenPositionIn.from = fromPosition;		
 	
@@ -84,13 +84,13 @@ public class DishWashingItem : MonoBehaviour
 	
 	public void AnimateOutScreen()
 	{
-		Vector2 toPosition = ((Vector2)tweenPositionOut.to);
+		Vector2 toPosition = tweenPositionOut.to;
 		toPosition.y = 1700;
 		tweenPositionOut.to = toPosition;
 		
 		
 		// The exit starts from the entry target as it is.
-		Vector2 fromPosition = ((Vector2)tweenPositionIn.to);
+		Vector2 fromPosition = tweenPositionIn.to;
 		tweenPositionOut.from = fromPosition;		
 	
 		tweenPositionOut.ResetAndPlayForward();
@@ -122,8 +122,6 @@ public class DishWashingItem : MonoBehaviour
 		
 	Sprite getRandomDishWashingItemSprite()
 	{
-		Sprite sprite = null;
-		
 		Sprite[] items = plateSprites;
 		
 		if(itemType == Constants.DishWashingItemType.CUP)
@@ -132,8 +130,6 @@ public class DishWashingItem : MonoBehaviour
 		}
 		
 		int random = Random.Range(0, items.Length);
-		sprite = items[random];
-		
-		return sprite;
+		return items[random];
 	}
 }

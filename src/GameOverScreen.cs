@@ -51,7 +51,7 @@ public class GameOverScreen : MonoBehaviour
 	public void BlinkPlayAgain()
 	{
 		TweenAlpha tweenAlphaLoop = TweenAlpha.Begin (playAgainButton, 1.2f, 1.0f);
-        tweenAlphaLoop.from = (0.1f);
+        tweenAlphaLoop.from = 0.1f;
         tweenAlphaLoop.method = UITweener.Method.EaseOut;
         // PingPong makes the alpha swing between 0.1 and 1 without stopping.
         tweenAlphaLoop.style = UITweener.Style.PingPong;
