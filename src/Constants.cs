@@ -14,7 +14,7 @@ public static class Constants
 	{
 		// The reference shape is height over width of 10 to 6; a 1920 by 1080 screen gives about
 		// 1.78 / 1.667, a scale of roughly 1.07.
-		float constAspect = 1.6666666f ;//10.0f / 6.0f;
+		float constAspect = 10.0f / 6.0f;
 		float currentRatio = (float)Screen.height / (float)Screen.width;
 		return currentRatio / constAspect;
 	}
@@ -49,7 +49,7 @@ public static class Constants
 	public static int[] GRID_SPACING = { 0, 40, 80, 5, 10};
 	public static float[] GRID_ITEM_LOCK_SCALE = {0.9f, 0.5f, 0.5f, 0.5f , 0.5f};
 	
-	public static int[] selectedDressUpImageIndices = new int[5];
+	public static int[] selectedDressUpImageIndices = new int[TOTAL_DRESSUP_ITEM_TYPES];
 	
 	public enum DishWashingItemType{
 		PLATE,

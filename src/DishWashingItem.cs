@@ -116,7 +116,7 @@ public class DishWashingItem : MonoBehaviour
 	{
 		// Range with integers leaves out the upper bound, so this returns only 0 or 1 with equal
 		// chance.
-		int random = Random.Range(0, 2);
+		int random = Random.Range(0, Constants.TOTAL_DISH_WASHING_ITEM_TYPES);
 		return random == 0 ? Constants.DishWashingItemType.PLATE : Constants.DishWashingItemType.CUP;
 	}
 		
