@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 10 to 14: the dish-washing scene, played from the start.
+/// The dish-washing scene, played from the start.
 /// </summary>
 public class DishWashingTests : GameTest
 {

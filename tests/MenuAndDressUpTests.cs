@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 9: the splash, the menu and the dress-up screen, played from the start's scenes.
+/// The splash, the menu and the dress-up screen, played from the start's scenes.
 /// </summary>
 public class MenuAndDressUpTests : GameTest
 {

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The rules that the jobs rest on, through the game's own classes.
+/// The rules that the game rests on, through the game's own classes.
 /// </summary>
 public class RulesTests : GameTest
 {
